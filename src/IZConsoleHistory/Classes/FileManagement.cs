@@ -25,6 +25,7 @@ namespace IZConsoleHistory.Classes
             callBackNewJob = _cbNewJob;
             callBackNewPathJobs = _cbNewPathJobs;
             Thread thread = new Thread(StartFindFiles);
+            thread.IsBackground = true;
             thread.Start();
         }
 
@@ -61,7 +62,7 @@ namespace IZConsoleHistory.Classes
                         lastDataPathFile = newWriteTime;
                         Configs.Config.LoadFile(Configs.Config.ConfigFilePath);
                         directoryPath = Configs.Config.InputPath;
-                        string[] fileNames = Directory.GetFiles(directoryPath, "*.xml");
+                        string[] fileNames = Directory.Exists(directoryPath) ? Directory.GetFiles(directoryPath, "*.xml") : new string[0];
 
                         arJobs = fileNames.ToList<string>().Select<string, JobData>(item => new JobData(Path.GetFileName(item))).ToList<JobData>();
                         callBackNewPathJobs(arJobs);
