@@ -106,14 +106,14 @@ namespace Configs
                                     currentSection = "ROOT";
                                 }               
                                 sectionPair.Section = currentSection;
-                                sectionPair.Key = keyPair[0];
+                                sectionPair.Key = keyPair[0].Trim();
                                 if (keyPair.Length > 1)
                                 {
                                     value = keyPair[1];
                                 }
-                                // A duplicate key in the same section throws here; the catch ends
-                                // reading and keeps the pairs read so far.
-                                keyPairs.Add(sectionPair, value);
+                                // A duplicate key in the same section keeps its first value.
+                                if (!keyPairs.ContainsKey(sectionPair))
+                                    keyPairs.Add(sectionPair, value);
                             }
                         }
                         sLine = objStreamReader.ReadLine();
@@ -158,8 +158,9 @@ namespace Configs
             int iValor = 0;
             if (keyPairs.ContainsKey(sectionPair))
             {
-                // A stored value that does not parse yields 0, not Default.
-                int.TryParse((string)keyPairs[sectionPair], out iValor);
+                // A stored value that does not parse yields Default.
+                if (!int.TryParse((string)keyPairs[sectionPair], out iValor))
+                    iValor = Default;
             }
             else
             {

@@ -209,15 +209,16 @@ namespace Configs
                                     section = "ROOT";
                                 }
                                 sectionPair.Section = section;
-                                sectionPair.Key = strTmpArray[0];
+                                sectionPair.Key = strTmpArray[0].Trim();
                                 // A line with no '=' is stored with a null value.
                                 if (strTmpArray.Length > 1)
                                 {
                                     value = strTmpArray[1];
                                 }
-                                // A repeated section and key pair makes Add throw. The empty catch
-                                // below then ends the read, so later lines are not loaded.
-                                keyPairs.Add(sectionPair, value);
+                                // A repeated section and key pair keeps its first value, and the
+                                // read goes on.
+                                if (!keyPairs.ContainsKey(sectionPair))
+                                    keyPairs.Add(sectionPair, value);
                             }
                         }
                         tmp = reader.ReadLine();
@@ -285,8 +286,9 @@ namespace Configs
 
             if (keyPairs.ContainsKey(sectionPair))
             {
-                // Text that does not parse, including null or empty, yields 0 and not Default.
-                Int32.TryParse((String)keyPairs[sectionPair], out toReturn);
+                // Text that does not parse, including null or empty, yields Default.
+                if (!Int32.TryParse((String)keyPairs[sectionPair], out toReturn))
+                    toReturn = Default;
             }
             else
             {
@@ -339,7 +341,7 @@ namespace Configs
         {
             //Input IP
             m_strInput_IP = GetSetting(m_const.GENERAL, m_const.INPUTIP, m_const.strInputIP);
-            // No range check is made here, so a port read as 0 from bad text is kept.
+            // No range check is made here, so a port of 0 in the file is kept.
             m_strInput_Port = GetSetting(m_const.GENERAL, m_const.INPUTPORT, m_const.strInputPort);
             //Preset  Path
             m_strPresetPath = GetSetting(m_const.GENERAL, m_const.PRESETPATH, m_const.strPresetPath);
@@ -354,14 +356,13 @@ namespace Configs
             //IZ API IP addresses and port
             m_strIZAPI_IPs = GetSetting(m_const.GENERAL, m_const.IZAPIIP, m_const.strIZAPIIP);
             m_strIZAPI_Port = GetSetting(m_const.GENERAL, m_const.IZAPIPORT, m_const.strIZAPIPort);
-            // A port of zero or below, including one from unparsable text, falls back to the
-            // constant default.
+            // A port of zero or below falls back to the constant default.
             if (m_strIZAPI_Port <= 0) 
                 m_strIZAPI_Port =   m_const.strIZAPIPort;
             //Language
             m_strLang = GetSetting(m_const.GENERAL, m_const.LANGUAGE, m_const.strLang);
-            // A blank language becomes "EN".
-            if (m_strLang.Trim() == string.Empty)
+            // A blank or missing language becomes "EN".
+            if (m_strLang == null || m_strLang.Trim() == string.Empty)
                 m_strLang = "EN";
             // Assigned through the setter, so the table holds the value actually in use.
             Language = m_strLang;
@@ -378,7 +379,7 @@ namespace Configs
             m_strIZConsoleJobs = GetSetting(m_const.GENERAL, m_const.IZCONSOLEJOBS, m_const.strIZConsoleJobs);
             // A non-empty jobs value is copied into Config.InputPath, and Config is saved on every
             // load.
-            if (m_strIZConsoleJobs.Trim() != "")
+            if (m_strIZConsoleJobs != null && m_strIZConsoleJobs.Trim() != "")
             {
                 Config.InputPath = m_strIZConsoleJobs;
                 Config.SaveFile();

@@ -89,7 +89,8 @@ namespace Configs
 
             string txt, path, color;
             txt = DateTime.Now.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss " );
-            txt += _message;
+            // Encoded, so markup characters in the message show as text in the HTML page.
+            txt += System.Net.WebUtility.HtmlEncode(_message);
             path = m_strLogPath + "/" + DateTime.Now.ToLocalTime().ToString("yyyyMMdd") + "_log.html";
 
             switch (_color)
@@ -211,12 +212,11 @@ namespace Configs
                 {
                     DateTime dtNow = DateTime.Now ;
                     DateTime dtFile;
-                    // On a failed parse dtFile stays DateTime.MinValue. Its age then exceeds any
-                    // _olderThenDays, and the file is deleted.
+                    // On a failed parse dtFile stays DateTime.MinValue, and the file is kept.
                     DateTime.TryParse(String.Format("{0}/{1}/{2}",name.Substring(0, 4), name.Substring(4, 2), name.Substring(6, 2)), out dtFile);
                     // Days counts whole days from midnight of the file date. With 7, a file dated
                     // seven days back is kept and one dated eight days back is deleted.
-                    if (dtNow.Subtract(dtFile).Days > _olderThenDays)
+                    if (dtFile > DateTime.MinValue && dtNow.Subtract(dtFile).Days > _olderThenDays)
                     {
                         try
                         {

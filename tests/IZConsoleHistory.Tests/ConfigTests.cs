@@ -45,9 +45,9 @@ namespace IZConsoleHistory.Tests
 
             Assert.Equal("1", Config.GetSetting("ROOT", "Top", ""));
             Assert.Null(Config.GetSetting("ROOT", "NoEquals", "x"));
-            Assert.Equal(0, Config.GetSetting("S", "Int", 5));
+            Assert.Equal(5, Config.GetSetting("S", "Int", 5));
             Assert.Equal("A=B", Config.GetSetting("S", "K", ""));
-            Assert.Equal("missed", Config.GetSetting("S", "After", "missed"));
+            Assert.Equal("1", Config.GetSetting("S", "After", "missed"));
         }
 
         [Fact]

@@ -21,6 +21,8 @@ namespace IZConsoleHistory.Tests
             JobData job = new JobData("2026_10_x_Poster.xml");
             Assert.Equal(DateTime.MinValue, job.Creation);
             Assert.Equal("Poster.xml", job.Name);
+            job = new JobData("20261301_101500_x_Poster.xml");
+            Assert.Equal(DateTime.MinValue, job.Creation);
             job = new JobData("Poster.xml");
             Assert.Equal(DateTime.MinValue, job.Creation);
             Assert.Equal("", job.Name);

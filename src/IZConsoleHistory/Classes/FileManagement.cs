@@ -64,7 +64,8 @@ namespace IZConsoleHistory.Classes
                         directoryPath = Configs.Config.InputPath;
                         string[] fileNames = Directory.Exists(directoryPath) ? Directory.GetFiles(directoryPath, "*.xml") : new string[0];
 
-                        arJobs = fileNames.ToList<string>().Select<string, JobData>(item => new JobData(Path.GetFileName(item))).ToList<JobData>();
+                        // Leaves out the currentkeys files, as the scan below does.
+                        arJobs = fileNames.ToList<string>().Where(item => !item.ToLower().Contains("currentkeys")).Select<string, JobData>(item => new JobData(Path.GetFileName(item))).ToList<JobData>();
                         callBackNewPathJobs(arJobs);
                         // Skips the incremental scan for this pass, so the list just sent is not
                         // diffed in the same cycle; the else branch re-arms it.

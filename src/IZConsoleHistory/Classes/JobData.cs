@@ -40,15 +40,23 @@ namespace IZConsoleHistory.Classes
             string[] name = _fullName.Split('_');
             if (name.Length >= 3)
             {
-                // Only digits and lengths are checked, so a month of 13 makes the DateTime
-                // constructor throw.
+                // Only digits and lengths are checked here; a date or time that does not exist,
+                // such as a month of 13, leaves Creation as it was.
                 if (name[0].IsNumber() && name[0].Length == 8 && name[1].IsNumber() && name[1].Length == 6)
-                    Creation = new DateTime(name[0].Substring(0, 4).ToInt(),
-                        name[0].Substring(4, 2).ToInt(),
-                        name[0].Substring(6, 2).ToInt(),
-                        name[1].Substring(0, 2).ToInt(),
-                        name[1].Substring(2, 2).ToInt(),
-                        name[1].Substring(4, 2).ToInt());
+                {
+                    try
+                    {
+                        Creation = new DateTime(name[0].Substring(0, 4).ToInt(),
+                            name[0].Substring(4, 2).ToInt(),
+                            name[0].Substring(6, 2).ToInt(),
+                            name[1].Substring(0, 2).ToInt(),
+                            name[1].Substring(2, 2).ToInt(),
+                            name[1].Substring(4, 2).ToInt());
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                    }
+                }
                 // Only the fourth part is kept; anything after a further underscore is dropped.
                 if (name.Length > 3)
                     Name = name[3];
