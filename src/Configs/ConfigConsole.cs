@@ -39,7 +39,7 @@ namespace Configs
         /// <summary>
         /// IZ API IP port
         /// </summary>
-        private static Int32 m_strIZAPI_Port;
+        private static Int32 m_iIZAPI_Port;
         /// <summary>
         /// cfg file path and name
         /// </summary>
@@ -73,7 +73,7 @@ namespace Configs
         /// <summary>
         /// input IP port
         /// </summary>
-        private static Int32 m_strInput_Port;
+        private static Int32 m_iInput_Port;
         /// <summary>
         /// task file max range of ink keys
         /// </summary>
@@ -91,7 +91,7 @@ namespace Configs
         /// </summary>
         private static Boolean m_bConsoleActive;
         /// <summary>
-        /// Dalay After Sync 
+        /// Delay After Sync 
         /// </summary>
         private static Int32 m_iSyncDelay;
         /// <summary>
@@ -147,13 +147,13 @@ namespace Configs
             m_strLogFilesPath = m_const.strLogFilesPath;
             // IZ Keys IP addresses
             m_strIZAPI_IPs = m_const.strIZAPIIP;
-            m_strIZAPI_Port = m_const.strIZAPIPort;
+            m_iIZAPI_Port = m_const.iIZAPIPort;
             m_strInput_IP = m_const.strInputIP;
-            m_strInput_Port = m_const.strInputPort;
+            m_iInput_Port = m_const.iInputPort;
             // These two ranges are only set here and through their properties; LoadItems and
             // SaveFile never read or write them.
-            m_dMaxRangeKeys = 100.0;
-            m_dMaxRangeDuctor = 100.0;
+            m_dMaxRangeKeys = m_const.iMaxRange;
+            m_dMaxRangeDuctor = m_const.iMaxRange;
             m_bConsoleActive = true ;
             m_iSyncDelay = 0;
             m_bLogActive = false;
@@ -342,7 +342,7 @@ namespace Configs
             //Input IP
             m_strInput_IP = GetSetting(m_const.GENERAL, m_const.INPUTIP, m_const.strInputIP);
             // No range check is made here, so a port of 0 in the file is kept.
-            m_strInput_Port = GetSetting(m_const.GENERAL, m_const.INPUTPORT, m_const.strInputPort);
+            m_iInput_Port = GetSetting(m_const.GENERAL, m_const.INPUTPORT, m_const.iInputPort);
             //Preset  Path
             m_strPresetPath = GetSetting(m_const.GENERAL, m_const.PRESETPATH, m_const.strPresetPath);
             //Input  Path
@@ -355,10 +355,10 @@ namespace Configs
             m_strLogFilesPath = GetSetting(m_const.GENERAL, m_const.LOGFILESPATH, m_const.strLogFilesPath);
             //IZ API IP addresses and port
             m_strIZAPI_IPs = GetSetting(m_const.GENERAL, m_const.IZAPIIP, m_const.strIZAPIIP);
-            m_strIZAPI_Port = GetSetting(m_const.GENERAL, m_const.IZAPIPORT, m_const.strIZAPIPort);
+            m_iIZAPI_Port = GetSetting(m_const.GENERAL, m_const.IZAPIPORT, m_const.iIZAPIPort);
             // A port of zero or below falls back to the constant default.
-            if (m_strIZAPI_Port <= 0) 
-                m_strIZAPI_Port =   m_const.strIZAPIPort;
+            if (m_iIZAPI_Port <= 0) 
+                m_iIZAPI_Port =   m_const.iIZAPIPort;
             //Language
             m_strLang = GetSetting(m_const.GENERAL, m_const.LANGUAGE, m_const.strLang);
             // A blank or missing language becomes "EN".
@@ -367,7 +367,7 @@ namespace Configs
             // Assigned through the setter, so the table holds the value actually in use.
             Language = m_strLang;
 
-            //Dealy
+            //Delay
             m_iSyncDelay = GetSetting(m_const.GENERAL, m_const.SYNCDELAY, m_const.iSyncDelay);
             
 
@@ -399,14 +399,14 @@ namespace Configs
             //General Parameters Configuration
             ret += "[" + m_const.GENERAL + "]\r\n";
             ret += m_const.INPUTIP + "=" + m_strInput_IP + "\r\n";
-            ret += m_const.INPUTPORT + "=" + m_strInput_Port + "\r\n";
+            ret += m_const.INPUTPORT + "=" + m_iInput_Port + "\r\n";
             ret += m_const.PRESETPATH + "=" + m_strPresetPath + "\r\n";
             ret += m_const.INPUTPATH + "=" + m_strInputPath + "\r\n";
             ret += m_const.OUTPUTPATH + "=" + m_strOutputPath + "\r\n";
             ret += m_const.SYNCPATH + "=" + m_strSyncPath + "\r\n";
             ret += m_const.LOGFILESPATH + "=" + m_strLogFilesPath + "\r\n";
             ret += m_const.IZAPIIP + "=" + m_strIZAPI_IPs + "\r\n";
-            ret += m_const.IZAPIPORT + "=" + m_strIZAPI_Port + "\r\n";
+            ret += m_const.IZAPIPORT + "=" + m_iIZAPI_Port + "\r\n";
             ret += m_const.SYNCDELAY + "=" + m_iSyncDelay + "\r\n";
             ret += m_const.CONSOLEACTIVE + "=" + ( m_bConsoleActive ? "1" : "0") + "\r\n";
             ret += m_const.IZLOOPONLY + "=" + ( m_bIZLoopOnly ? "1" : "0") + "\r\n";
@@ -535,12 +535,12 @@ namespace Configs
         {
             get
             {
-                return m_strIZAPI_Port;
+                return m_iIZAPI_Port;
             }
             set
             {
-                m_strIZAPI_Port = value;
-                AddSetting(m_const.GENERAL, m_const.IZAPIPORT, m_strIZAPI_Port.ToString());
+                m_iIZAPI_Port = value;
+                AddSetting(m_const.GENERAL, m_const.IZAPIPORT, m_iIZAPI_Port.ToString());
             }
         }  
         /// <summary>
@@ -564,12 +564,12 @@ namespace Configs
         {
             get
             {
-                return m_strInput_Port;
+                return m_iInput_Port;
             }
             set
             {
-                m_strInput_Port = value;
-                AddSetting(m_const.GENERAL, m_const.INPUTPORT, m_strInput_Port.ToString());
+                m_iInput_Port = value;
+                AddSetting(m_const.GENERAL, m_const.INPUTPORT, m_iInput_Port.ToString());
             }
         }
         /// <summary>
@@ -580,10 +580,10 @@ namespace Configs
             get {
                 // A value of zero or below is replaced by 100, on read as well as on write.
                 if (m_dMaxRangeKeys <= 0)
-                    m_dMaxRangeKeys = 100;
+                    m_dMaxRangeKeys = m_const.iMaxRange;
                 return m_dMaxRangeKeys; 
             }
-            set { m_dMaxRangeKeys = ( value>0 ?  value : 100); }
+            set { m_dMaxRangeKeys = ( value>0 ?  value : m_const.iMaxRange); }
         }
 
         /// <summary>
@@ -627,7 +627,7 @@ namespace Configs
         }
 
         /// <summary>
-        /// Dalay After Sync in Milisecond
+        /// Delay After Sync in Milisecond
         /// </summary>
         public static Int32 SyncDelay
         {

@@ -85,9 +85,9 @@ namespace Configs
                         "LogFiles");
 
         public String strIZAPIIP = "localhost";
-        public int strIZAPIPort = 3434;
+        public int iIZAPIPort = 3434;
         public String strInputIP = "localhost";
-        public int strInputPort = 5984;
+        public int iInputPort = 5984;
         public bool bConsoleActive = true;
         public int iMaxRange = 100;
         public String strLang = "";

@@ -57,7 +57,7 @@ namespace IZConsoleHistory.Tests
             ConfigConsole.LoadFile(TempFile("[GENERAL]\r\nIZAPI_Port=-1\r\nLang= \r\n"));
 
             Assert.Equal(constants.strInputIP, ConfigConsole.Input_IP);
-            Assert.Equal(constants.strInputPort, ConfigConsole.Input_Port);
+            Assert.Equal(constants.iInputPort, ConfigConsole.Input_Port);
             Assert.Equal(constants.strPresetPath, ConfigConsole.PresetPath);
             Assert.Equal(constants.strLogFilesPath, ConfigConsole.LogFilesPath);
             Assert.Equal(3434, ConfigConsole.IZAPI_Port);
