@@ -26,7 +26,7 @@ namespace Configs
         /// <summary>
         /// Log Path for Files
         /// </summary>
-        public static String m_LogPath
+        public static String LogPath
         {
             get { return m_strLogPath; }
             set { m_strLogPath = value; }
@@ -146,7 +146,7 @@ namespace Configs
         /// <summary>
         /// create a new log file and rename old
         /// </summary>
-        public static void CreatNewLogFile()
+        public static void CreateNewLogFile()
         {
             String path = m_strLogPath + "/";
             String oldPath = path + DateTime.Now.ToLocalTime().ToString("yyyyMMdd") + "_log.html";
@@ -160,10 +160,10 @@ namespace Configs
             }
             //delete files older than 10 days
             DateTime dt;
-            Int64 tm, trash;
+            Int64 cutoffDay, fileDay;
             // The cutoff is the day ten days back, as a number in yyyyMMdd form.
             dt = DateTime.Now.AddDays(-10);
-            Int64.TryParse(dt.ToString("yyyyMMdd"), out tm);
+            Int64.TryParse(dt.ToString("yyyyMMdd"), out cutoffDay);
             string[] files = System.IO.Directory.GetFiles(m_strLogPath, "*.html");
 
             foreach (string file in files)
@@ -175,13 +175,13 @@ namespace Configs
                     {
                         // A name whose first eight characters are not digits parses as 0, fails
                         // the check below and is kept.
-                        Int64.TryParse(name.Substring(0, 8), out trash);
+                        Int64.TryParse(name.Substring(0, 8), out fileDay);
                         //log file should be longer 8
-                        if (trash > 2000)
+                        if (fileDay > 2000)
                         {
                             // Only files strictly older than the cutoff day are deleted; a file
                             // from exactly ten days ago stays.
-                            if (tm > trash)
+                            if (cutoffDay > fileDay)
                             {
                                 System.IO.File.Delete(file);
                             }
@@ -197,10 +197,10 @@ namespace Configs
         }
 
         /// <summary>
-        /// delete all logs older than _olderThenDays
+        /// delete all logs older than _olderThanDays
         /// </summary>
-        /// <param name="_olderThenDays"></param>
-        public static void DeleteAllLogs(Int32 _olderThenDays)
+        /// <param name="_olderThanDays"></param>
+        public static void DeleteAllLogs(Int32 _olderThanDays)
         {
             // Takes every file in the folder, whatever its extension.
             string[] files = System.IO.Directory.GetFiles(m_strLogPath, "*.*");
@@ -216,7 +216,7 @@ namespace Configs
                     DateTime.TryParse(String.Format("{0}/{1}/{2}",name.Substring(0, 4), name.Substring(4, 2), name.Substring(6, 2)), out dtFile);
                     // Days counts whole days from midnight of the file date. With 7, a file dated
                     // seven days back is kept and one dated eight days back is deleted.
-                    if (dtFile > DateTime.MinValue && dtNow.Subtract(dtFile).Days > _olderThenDays)
+                    if (dtFile > DateTime.MinValue && dtNow.Subtract(dtFile).Days > _olderThanDays)
                     {
                         try
                         {

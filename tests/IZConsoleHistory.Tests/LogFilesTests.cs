@@ -52,7 +52,7 @@ namespace IZConsoleHistory.Tests
             string notDated = Path.Combine(folder, "notes_log.html");
             File.WriteAllText(notDated, "");
 
-            LogFiles.CreatNewLogFile();
+            LogFiles.CreateNewLogFile();
 
             Assert.False(File.Exists(Today));
             Assert.Single(Directory.GetFiles(folder, DateTime.Now.ToString("yyyyMMdd") + "_??????_log.html"));
