@@ -119,7 +119,7 @@ namespace Configs
                         sLine = objStreamReader.ReadLine();
                     }
                 }
-                catch (Exception Ex)
+                catch (Exception)
                 { }
                 finally
                 {
@@ -199,7 +199,6 @@ namespace Configs
         }
         public static void SaveFile()
         {
-            ArrayList sectionList = new ArrayList();
             string theSettings = "";
             // Writes only GENERAL/InputPath and replaces the whole file; any other keys in the map
             // are lost.
@@ -213,7 +212,7 @@ namespace Configs
                 sw.Write(theSettings);
                 sw.Close();
             }
-            catch (Exception Ex)
+            catch (Exception)
             { }
         }
         #endregion

@@ -518,13 +518,11 @@ namespace Configs
             get { 
                 // Stored as one '#'-separated string, e.g. "A#B" gives {"A","B"}. An empty string
                 // gives one empty entry.
-                string[] ret = m_strIZAPI_IPs.Split(new char[]{'#'});
-                return ret;
+                return m_strIZAPI_IPs.Split(new char[]{'#'});
             }
             set { 
                 // A null array throws ArgumentNullException here.
-                List<string> ret = new List<string>(value);
-                m_strIZAPI_IPs = String.Join("#" , ret.ToArray() );
+                m_strIZAPI_IPs = String.Join("#" , value);
                 AddSetting(m_const.GENERAL, m_const.IZAPIIP, m_strIZAPI_IPs);
             }
         }
