@@ -39,33 +39,33 @@ namespace IZConsoleHistory.Classes
             DateTime newWriteTime;
             while (true)
             {
-                if (Configs.ConfigConsole.ConfigFilePath.Length > 0)
+                if (ConfigConsole.ConfigFilePath.Length > 0)
                 {
-                    newWriteTime = File.GetLastWriteTime(Configs.ConfigConsole.ConfigFilePath);
+                    newWriteTime = File.GetLastWriteTime(ConfigConsole.ConfigFilePath);
 
                     // Only a strictly newer write time reloads; a file restored with an older
                     // timestamp is ignored.
                     if (newWriteTime > lastDataConsoleFile)
                     {
                         lastDataConsoleFile = newWriteTime;
-                        Configs.ConfigConsole.LoadFile(Configs.ConfigConsole.ConfigFilePath);
+                        ConfigConsole.LoadFile(ConfigConsole.ConfigFilePath);
                     }
                 }
                 Thread.Sleep(50);
-                if (Configs.Config.ConfigFilePath.Length > 0)
+                if (Config.ConfigFilePath.Length > 0)
                 {
-                    newWriteTime = File.GetLastWriteTime(Configs.Config.ConfigFilePath);
+                    newWriteTime = File.GetLastWriteTime(Config.ConfigFilePath);
                     // Any difference counts, so the first pass normally reloads the settings and
                     // rebuilds the full job list.
                     if (newWriteTime != lastDataPathFile)
                     {
                         lastDataPathFile = newWriteTime;
-                        Configs.Config.LoadFile(Configs.Config.ConfigFilePath);
-                        directoryPath = Configs.Config.InputPath;
+                        Config.LoadFile(Config.ConfigFilePath);
+                        directoryPath = Config.InputPath;
                         string[] fileNames = Directory.Exists(directoryPath) ? Directory.GetFiles(directoryPath, "*.xml") : new string[0];
 
                         // Leaves out the currentkeys files, as the scan below does.
-                        arJobs = fileNames.ToList<string>().Where(item => !item.ToLower().Contains("currentkeys")).Select<string, JobData>(item => new JobData(Path.GetFileName(item))).ToList<JobData>();
+                        arJobs = fileNames.Where(item => !item.ToLower().Contains("currentkeys")).Select(item => new JobData(Path.GetFileName(item))).ToList();
                         callBackNewPathJobs(arJobs);
                         // Skips the incremental scan for this pass, so the list just sent is not
                         // diffed in the same cycle; the else branch re-arms it.
@@ -89,11 +89,11 @@ namespace IZConsoleHistory.Classes
                                 {
                                     JobData jobData = new JobData();
                                     string findJobData = "";
-                                    string sDemoName = Path.GetFileName(fileNames[ii]);
-                                    if (IsValidJobName(sDemoName, ref jobData, ref findJobData))
+                                    string sFileName = Path.GetFileName(fileNames[ii]);
+                                    if (IsValidJobName(sFileName, ref jobData, ref findJobData))
                                     {
                                         // Matching by file name keeps each job reported only once.
-                                        if (arJobs.FindIndex(item => item.FullName == sDemoName) < 0)
+                                        if (arJobs.FindIndex(item => item.FullName == sFileName) < 0)
                                         {
                                             arJobs.Add(jobData);
                                             callBackNewJob(jobData, false);
@@ -105,7 +105,7 @@ namespace IZConsoleHistory.Classes
                         // Names held in arJobs but gone from disk are reported with _delete true,
                         // then dropped. Except works as a set difference, so duplicate names
                         // collapse to one.
-                        string[] arFindDelete = arJobs.Select<JobData, string>(item => item.FullName).ToArray<string>().Except(fileNames.Select<string, string>(item => Path.GetFileName(item)).ToArray<string>()).ToArray<string>();
+                        string[] arFindDelete = arJobs.Select(item => item.FullName).Except(fileNames.Select(item => Path.GetFileName(item))).ToArray();
                         for (int ii = 0; ii < arFindDelete.Length; ii++)
                         {
                             string s = arFindDelete[ii];

@@ -37,29 +37,29 @@ namespace IZConsoleHistory.Classes
         }
         private void SplitFullName(string _fullName)
         {
-            string[] name = _fullName.Split('_');
-            if (name.Length >= 3)
+            string[] parts = _fullName.Split('_');
+            if (parts.Length >= 3)
             {
                 // Only digits and lengths are checked here; a date or time that does not exist,
                 // such as a month of 13, leaves Creation as it was.
-                if (name[0].IsNumber() && name[0].Length == 8 && name[1].IsNumber() && name[1].Length == 6)
+                if (parts[0].IsNumber() && parts[0].Length == 8 && parts[1].IsNumber() && parts[1].Length == 6)
                 {
                     try
                     {
-                        Creation = new DateTime(name[0].Substring(0, 4).ToInt(),
-                            name[0].Substring(4, 2).ToInt(),
-                            name[0].Substring(6, 2).ToInt(),
-                            name[1].Substring(0, 2).ToInt(),
-                            name[1].Substring(2, 2).ToInt(),
-                            name[1].Substring(4, 2).ToInt());
+                        Creation = new DateTime(parts[0].Substring(0, 4).ToInt(),
+                            parts[0].Substring(4, 2).ToInt(),
+                            parts[0].Substring(6, 2).ToInt(),
+                            parts[1].Substring(0, 2).ToInt(),
+                            parts[1].Substring(2, 2).ToInt(),
+                            parts[1].Substring(4, 2).ToInt());
                     }
                     catch (ArgumentOutOfRangeException)
                     {
                     }
                 }
                 // Only the fourth part is kept; anything after a further underscore is dropped.
-                if (name.Length > 3)
-                    Name = name[3];
+                if (parts.Length > 3)
+                    Name = parts[3];
             }
         }
         public string Display
