@@ -64,8 +64,7 @@ namespace IZConsoleHistory.Classes
                         directoryPath = Config.InputPath;
                         string[] fileNames = Directory.Exists(directoryPath) ? Directory.GetFiles(directoryPath, "*.xml") : new string[0];
 
-                        // Leaves out the currentkeys files, as the scan below does.
-                        arJobs = fileNames.Where(item => !item.ToLower().Contains("currentkeys")).Select(item => new JobData(Path.GetFileName(item))).ToList();
+                        arJobs = fileNames.Where(item => !IsCurrentKeys(item)).Select(item => new JobData(Path.GetFileName(item))).ToList();
                         callBackNewPathJobs(arJobs);
                         // Skips the incremental scan for this pass, so the list just sent is not
                         // diffed in the same cycle; the else branch re-arms it.
@@ -83,9 +82,7 @@ namespace IZConsoleHistory.Classes
                         {
                             for (int ii = 0; ii < fileNames.Count(); ii++)
                             {
-                                // Matches against the whole path in any letter case, so a folder
-                                // name containing "currentkeys" also hides its files.
-                                if (!fileNames[ii].ToLower().Contains("currentkeys"))
+                                if (!IsCurrentKeys(fileNames[ii]))
                                 {
                                     JobData jobData = new JobData();
                                     string findJobData = "";
@@ -122,6 +119,15 @@ namespace IZConsoleHistory.Classes
                 // One cycle takes about 1.1 s: 50 + 50 + 1000 ms plus file I/O.
                 Thread.Sleep(1000);
             }
+        }
+
+        /// <summary>
+        /// Matches against the whole path in any letter case, so a folder name containing
+        /// "currentkeys" also hides its files.
+        /// </summary>
+        private static bool IsCurrentKeys(string _path)
+        {
+            return _path.ToLower().Contains("currentkeys");
         }
 
         /// <summary>
