@@ -362,7 +362,7 @@ namespace Configs
             //Language
             m_strLang = GetSetting(m_const.GENERAL, m_const.LANGUAGE, m_const.strLang);
             // A blank or missing language becomes "EN".
-            if (m_strLang == null || m_strLang.Trim() == string.Empty)
+            if (String.IsNullOrWhiteSpace(m_strLang))
                 m_strLang = "EN";
             // Assigned through the setter, so the table holds the value actually in use.
             Language = m_strLang;
@@ -379,7 +379,7 @@ namespace Configs
             m_strIZConsoleJobs = GetSetting(m_const.GENERAL, m_const.IZCONSOLEJOBS, m_const.strIZConsoleJobs);
             // A non-empty jobs value is copied into Config.InputPath, and Config is saved on every
             // load.
-            if (m_strIZConsoleJobs != null && m_strIZConsoleJobs.Trim() != "")
+            if (!String.IsNullOrWhiteSpace(m_strIZConsoleJobs))
             {
                 Config.InputPath = m_strIZConsoleJobs;
                 Config.SaveFile();
